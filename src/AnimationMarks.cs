@@ -70,6 +70,7 @@ public class AnimationMarks : MonoBehaviour
 
 	public void DecrementDeathCountdown(){
 		EventHandler.TriggerSound(Enums.SoundIndices.hearbeat);
+		EventHandler.TriggerDecrementDeathCountdown();
 	}
 
 

@@ -177,6 +177,7 @@ public class GameObjectStateManager : MonoBehaviour
 			break;
 
 			case Enums.GameObjectsToHandle.AdOverlayDeathCountdown:
+			AdOverlayDeathCountdown.SetActive(state);
 			break;
 
 			case Enums.GameObjectsToHandle.TutorialCloseButton:
@@ -295,7 +296,7 @@ public class GameObjectStateManager : MonoBehaviour
 			break;
 
 			case Enums.GameObjectsToHandle.TutorialCloseButton:
-			AdOverlayRestartButton.GetComponent<Button>().interactable = state;
+			TutorialCloseButton.GetComponent<Button>().interactable = state;
 			break;
 
 			case Enums.GameObjectsToHandle.TutorialImage:

@@ -87,7 +87,6 @@ public class PlattformSpawn : MonoBehaviour
 
                     HandleShadowsAndArrows(platforms[i], true, platforms[i].tag);
                     platforms[i].SetActive(true);
-                    lastPlatformtype = platforms[i].tag;
                     StaticCollection._spawnedPlatforms++;
 
                     if (StaticCollection._spawnedPlatforms != 0 && StaticCollection._spawnedPlatforms % enemySpawnInterval == 0)
@@ -145,6 +144,7 @@ public class PlattformSpawn : MonoBehaviour
                         currentEnemy.SetActive(true);
                     }
 
+                    lastPlatformtype = platforms[i].tag;
                     MovePlatformSpawner();
                     return;
                 }
@@ -253,7 +253,7 @@ public class PlattformSpawn : MonoBehaviour
         i++;
         StaticCollection._spawnedPlatforms = i;
         tempRandomPicker = 1;
-        lastPlatformtype = platforms[i].tag;
+        lastPlatformtype = platforms[i - 1].tag;
         allowPlatformsToSpawn = true;
     }
 
