@@ -107,15 +107,19 @@ public class JobTests
     public void WatchingAnAdRevivesTheNinjaOnTheNextPlatformOncePerRun()
     {
         var scene = Game.Playing();
+        var diedOn = Game.Above(scene)[0];
+        Game.Move(scene);
         var next = Game.Above(scene)[0];
-        Game.Fall(scene);
-        scene.Run("wait 3");
+        scene.Run("wait 5");
         var screen = scene.Run("click AdOverlayWatchAdButton");
         Assert.Contains("ad rewardedVideo Finished", screen);
-        Assert.Contains($"ninja: {Game.Lane(next)} lane, row 1", screen);
-        Assert.Equal(1, StaticCollection._score);
+        Assert.Contains($"ninja: {Game.Lane(next)} lane, row 2", screen);
+        Assert.Equal(2, StaticCollection._score);
         Assert.Equal(State.Gameplay, StaticCollection._currentGamestate);
-        Assert.Contains("score 2", Game.Move(scene));
+        scene.Run("wait 1");
+        Assert.False(diedOn.gameObject.activeSelf);
+        Assert.Equal(5, Game.Above(scene).Length);
+        Assert.Contains("score 3", Game.Move(scene));
         Game.Fall(scene);
         Assert.Contains("AdOverlayWatchAdButton (off)", scene.Run("wait 3"));
     }
