@@ -19,12 +19,16 @@ public class Scene
 
     public bool Quit { get; private set; }
 
-    public Scene(params string[] switches) : this(1080, 1920, switches) { }
+    public Scene(params string[] switches) : this(1080, 1920, null, switches) { }
 
-    public Scene(int screenWidth, int screenHeight, params string[] switches)
+    public Scene(int screenWidth, int screenHeight, params string[] switches) : this(screenWidth, screenHeight, null, switches) { }
+
+    // prefsFile: where PlayerPrefs are kept from one start to the next (null: in memory only).
+    public Scene(int screenWidth, int screenHeight, string prefsFile, string[] switches)
     {
         // A new scene in a new play session: the game's static state starts afresh, as on a domain reload.
         Engine.Reset();
+        PlayerPrefs.Load(prefsFile);
         Reload(typeof(StaticCollection));
         Reload(typeof(EventHandler));
         Screen.SetResolution(screenWidth, screenHeight, true);

@@ -1,4 +1,5 @@
 // One test a job of ../shared/design.md, each played through the host's scene.
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Playables;
@@ -324,13 +325,28 @@ public class JobTests
     [Fact]
     public void TheGameManagersSwitchesSkipTheTutorialDeleteProgressAndShowTheState()
     {
-        Game.Start("SkipTutorial");
-        Assert.Equal(1, PlayerPrefs.GetInt("TutorialSequence"));
-        var scene = new Scene("DeleteProgress", "Debugging");
-        PlayerPrefs.SetInt("Highscore", 50);
-        scene.Play(0.5f);
-        Assert.Equal(0, PlayerPrefs.GetInt("Highscore"));
-        scene.Run("click PlayButton");
-        Assert.Equal(State.Gameplay, scene.Find("GameManager").GetComponent<GamemanagerScript>().currentGameState);
+        // Progress from an earlier start is kept in a temporary file, never the player's.
+        var file = Path.GetTempFileName();
+        try
+        {
+            var scene = new Scene(1080, 1920, file, new[] { "SkipTutorial" });
+            scene.Play(0.5f);
+            scene.Run("click PlayButton");
+            Game.Move(scene);
+            PlayerPrefs.Save();
+            Assert.Contains("highscore 1 | coins 1", new Scene(1080, 1920, file, new string[0]).Show());
+            Assert.Equal(1, PlayerPrefs.GetInt("TutorialSequence"));
+            scene = new Scene(1080, 1920, file, new[] { "DeleteProgress", "Debugging" });
+            scene.Play(0.5f);
+            PlayerPrefs.Save();
+            scene.Run("click PlayButton");
+            Assert.Equal(State.Gameplay, scene.Find("GameManager").GetComponent<GamemanagerScript>().currentGameState);
+            Assert.Contains("highscore 0 | coins 0", new Scene(1080, 1920, file, new string[0]).Show());
+            Assert.Equal(0, PlayerPrefs.GetInt("TutorialSequence"));
+        }
+        finally
+        {
+            File.Delete(file);
+        }
     }
 }

@@ -1,9 +1,11 @@
 // Stand-in for Unity's runtime services: Input (keys and touches the host gives), Time, Screen, Camera,
-// PlayerPrefs (in memory), Application (Quit and OpenURL are recorded, nothing is opened), Social
+// PlayerPrefs (in memory, or in a file the host names), Application (Quit and OpenURL are recorded, nothing is opened), Social
 // (Google Play Games' local player: sign-in succeeds with no network unless a test has it declined)
 // and the Space inspector attribute.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -78,10 +80,30 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        static string file;
 
         public static int GetInt(string key) => ints.TryGetValue(key, out int value) ? value : 0;
         public static void SetInt(string key, int value) => ints[key] = value;
         public static void DeleteAll() => ints.Clear();
+
+        // For the host: the values kept in a file ("key=value" lines) from one start to the next, as
+        // Unity keeps them on disk; with no file they stay in memory.
+        public static void Load(string path)
+        {
+            file = path;
+            ints.Clear();
+            if (File.Exists(path))
+                foreach (var line in File.ReadAllLines(path))
+                    ints[line.Split('=')[0]] = int.Parse(line.Split('=')[1]);
+        }
+
+        public static void Save()
+        {
+            if (file == null)
+                return;
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+            File.WriteAllLines(file, ints.Select(pair => pair.Key + "=" + pair.Value));
+        }
     }
 
     public static class Application
