@@ -1,7 +1,7 @@
 // Stand-in for Unity's runtime services: Input (keys and touches the host gives), Time, Screen, Camera,
-// PlayerPrefs (in memory, or in a file the host names), Application (Quit and OpenURL are recorded, nothing is opened), Social
-// (Google Play Games' local player: sign-in succeeds with no network unless a test has it declined)
-// and the Space inspector attribute.
+// PlayerPrefs (in memory, or in a file the host names), Application (Quit and OpenURL are recorded,
+// nothing is opened), Social (Google Play Games' local player: sign-in succeeds with no network unless
+// a test has it declined) and the Space inspector attribute.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -91,17 +91,17 @@ namespace UnityEngine
         public static void Load(string path)
         {
             file = path;
-            ints.Clear();
+            DeleteAll();
             if (File.Exists(path))
-                foreach (var line in File.ReadAllLines(path))
-                    ints[line.Split('=')[0]] = int.Parse(line.Split('=')[1]);
+                foreach (var pair in File.ReadAllLines(path).Select(line => line.Split('=')))
+                    ints[pair[0]] = int.Parse(pair[1]);
         }
 
         public static void Save()
         {
             if (file == null)
                 return;
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllLines(file, ints.Select(pair => pair.Key + "=" + pair.Value));
         }
     }
