@@ -5,7 +5,8 @@ using System;
 using System.IO;
 using UnityEngine;
 
-var prefs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Ninjaman", "PlayerPrefs.txt");
+var appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create);
+var prefs = Path.Combine(appData, "Ninjaman", "PlayerPrefs.txt");
 var scene = new Scene(1080, 1920, prefs, args);
 scene.Play(0.5f);
 Console.Write(scene.Show());
