@@ -89,7 +89,8 @@ public class PlattformSpawn : MonoBehaviour
                     platforms[i].SetActive(true);
                     StaticCollection._spawnedPlatforms++;
 
-                    if (StaticCollection._spawnedPlatforms != 0 && StaticCollection._spawnedPlatforms % enemySpawnInterval == 0)
+                    if (StaticCollection._spawnedPlatforms != 0 && StaticCollection._spawnedPlatforms % enemySpawnInterval == 0
+                        && Enemies.Exists(enemy => !enemy.activeInHierarchy))
                     {
                         for (int j = 0; j < Enemies.Count; j++)
                         {

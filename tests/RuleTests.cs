@@ -62,6 +62,17 @@ public class RuleTests
         Assert.All(lanes.Keys.Where(row => row > 0), row => Assert.NotEqual(lanes[row - 1], lanes[row]));
     }
 
+    // An enemy on every platform: the pool of three takes the first three, and none is moved on.
+    [Fact]
+    public void AnEnemyDueWhileThePoolIsTakenIsLeftOutAndNoneIsMoved()
+    {
+        var scene = Game.Start("SkipTutorial");
+        scene.Find("PlatformSpawner").GetComponent<PlattformSpawn>().enemySpawnInterval = 1;
+        scene.Run("click PlayButton");
+        Assert.Equal(new[] { 1, 2, 3 }, Object.FindObjectsOfType<EnemyBehaviour>()
+            .Select(enemy => Game.Row(enemy.transform.position.y - 1)).OrderBy(row => row));
+    }
+
     [Theory]
     [InlineData(0, "right")]
     [InlineData(1, "middle")]
