@@ -30,7 +30,7 @@ public class AudioManager : MonoBehaviour
 			MusicSource = addAudio(null, true, false, musicVolume);
 		} 	
 
-		PlayMusic(global::Enums.MusicIndices.maintheme);
+		PlayMusic(Enums.MusicIndices.maintheme);
 		EventHandler.OnTriggerSound += PlaySound;
 		EventHandler.OnTriggerMusic += PlayMusic;
 		EventHandler.OnTriggerSetMusicVolume += SetMusicVolume;
@@ -56,7 +56,7 @@ public class AudioManager : MonoBehaviour
 	    return newAudio;
 	} 
 
-	void PlayMusic(global::Enums.MusicIndices musicIndex){	
+	void PlayMusic(Enums.MusicIndices musicIndex){	
 		musicIndexInt = (int)musicIndex;
 		if(MusicSource.clip != MusicEffects[musicIndexInt]){			
 			MusicSource.clip = MusicEffects[musicIndexInt];
@@ -64,7 +64,7 @@ public class AudioManager : MonoBehaviour
 		}
 	}
 
-	void PlaySound(global::Enums.SoundIndices soundIndex){		
+	void PlaySound(Enums.SoundIndices soundIndex){		
 		soundIndexInt = (int)soundIndex;		
 		SoundeffectSource.PlayOneShot(SoundEffects[soundIndexInt], effectVolume);		
 	}
