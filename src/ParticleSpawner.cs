@@ -36,23 +36,23 @@ public class ParticleSpawner : MonoBehaviour
 		BackwardsWooshParticlesPool = new List<GameObject>();
 
 		for(int i =0; i < pooledAmount; i++){			
-			GameObject dashParticleTempObj = Instantiate(DashParticles) as GameObject;
+			GameObject dashParticleTempObj = Instantiate(DashParticles);
 			dashParticleTempObj.SetActive(false);
 			DashParticlesPool.Add(dashParticleTempObj);
 
-			GameObject teleportParticleTempObj = Instantiate(TeleportParticles) as GameObject;
+			GameObject teleportParticleTempObj = Instantiate(TeleportParticles);
 			teleportParticleTempObj.SetActive(false);
 			TeleportParticlesPool.Add(teleportParticleTempObj);
 
-			GameObject landingParticleTempObj = Instantiate(LandingParticles) as GameObject;
+			GameObject landingParticleTempObj = Instantiate(LandingParticles);
 			landingParticleTempObj.SetActive(false);
 			LandingParticlesPool.Add(landingParticleTempObj);
 
-			GameObject wooshParticleTempObj = Instantiate(WooshParticles) as GameObject;
+			GameObject wooshParticleTempObj = Instantiate(WooshParticles);
 			wooshParticleTempObj.SetActive(false);
 			WooshParticlesPool.Add(wooshParticleTempObj);
 
-			GameObject backwardsWooshParticleTempObj = Instantiate(BackwardsWooshParticles) as GameObject;
+			GameObject backwardsWooshParticleTempObj = Instantiate(BackwardsWooshParticles);
 			backwardsWooshParticleTempObj.SetActive(false);
 			BackwardsWooshParticlesPool.Add(backwardsWooshParticleTempObj);
 		}

@@ -30,7 +30,7 @@ public class PlattformSpawn : MonoBehaviour
         platforms = new List<GameObject>();             // instantiate platform pool
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(platform);
+            GameObject obj = Instantiate(platform);
             obj.SetActive(false);
             platforms.Add(obj);
         }
@@ -38,7 +38,7 @@ public class PlattformSpawn : MonoBehaviour
         Enemies = new List<GameObject>();
         for (int i = 0; i < 3; i++)
         {
-            GameObject obj = (GameObject)Instantiate(Enemy);
+            GameObject obj = Instantiate(Enemy);
             obj.SetActive(false);
             Enemies.Add(obj);
         }
