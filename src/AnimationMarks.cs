@@ -21,7 +21,6 @@ public class AnimationMarks : MonoBehaviour
 
 	// ANIMATION ON STATECHANGE TO DEATH
 	public void ZoomOutEnd(){
-		int tempSequence = PlayerPrefs.GetInt("RememberBossSequence");
 		EventHandler.TriggerSetGameObjectActive(Enums.GameObjectsToHandle.Touchzone, true);
 		EventHandler.TriggerSetGamestate(Enums.Gamestates.Gameplay);
 	}
