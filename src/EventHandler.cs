@@ -90,7 +90,7 @@ public static class EventHandler
 
     /* ------------------------------------ START TUTORIAL OVERLAY------------------------------- */
     public delegate void StartTutorialOverlayDelegate();
-    public static StartTutorialDelegate OnStartTutorialOverlay;
+    public static StartTutorialOverlayDelegate OnStartTutorialOverlay;
 
     public static void TriggerStartTutorialOverlay()
     {
