@@ -341,7 +341,7 @@ public static class EventHandler
     public delegate void TriggerMusicDelegate(Enums.MusicIndices musicName);
     public static TriggerMusicDelegate OnTriggerMusic;
 
-    public static void Music(Enums.MusicIndices musicName)
+    public static void TriggerMusic(Enums.MusicIndices musicName)
     {
         if(OnTriggerMusic != null)
         {

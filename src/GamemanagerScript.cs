@@ -134,7 +134,7 @@ public class GamemanagerScript : MonoBehaviour
 			case Enums.Gamestates.Gameplay:
 			StaticCollection._currentGamestate = Enums.Gamestates.Gameplay;
 
-			EventHandler.Music(Enums.MusicIndices.maintheme);
+			EventHandler.TriggerMusic(Enums.MusicIndices.maintheme);
 			EventHandler.TriggerSetMusicVolume(0.2f);
 
 			EventHandler.ToggleNinjaVisibility(true);

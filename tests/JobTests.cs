@@ -158,7 +158,7 @@ public class JobTests
     {
         var scene = Game.Start("SkipTutorial");
         Assert.Contains("music: maintheme at volume 0.5", scene.Show());
-        EventHandler.Music(Enums.MusicIndices.menutheme);
+        EventHandler.TriggerMusic(Enums.MusicIndices.menutheme);
         EventHandler.TriggerSound(Enums.SoundIndices.glass_break);
         Assert.Contains("played: menutheme, glass_break", scene.Run("wait 0.1"));
         var screen = scene.Run("click PlayButton");
