@@ -1,4 +1,4 @@
-// One test a job of ../shared/design.md, each played through the host's scene.
+// One test a job of the game, each played through the host's scene.
 using System.IO;
 using System.Linq;
 using UnityEngine;
